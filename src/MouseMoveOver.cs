@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// No members.
+/// </summary>
+public class MouseMoveOver : MonoBehaviour 
+{
+
+
+}
