@@ -148,7 +148,7 @@ public class FigureGroup : MonoBehaviour {
 
         foreach (FigurePos fp in listPosFigureElements)
         {
-            if (start_map_pos_x + fp.x > MapCore.NumberCellsDiagonal - 1 || start_map_pos_x + fp.x < 0 || start_map_pos_y + fp.y < 0 || start_map_pos_y + fp.y > MapCore.NumberCellsDiagonal - 1)
+            if (start_map_pos_x + fp.x > MapCore.MapCore.NumberCellsDiagonal - 1 || start_map_pos_x + fp.x < 0 || start_map_pos_y + fp.y < 0 || start_map_pos_y + fp.y > MapCore.MapCore.NumberCellsDiagonal - 1)
             {
                 return false;
             }
@@ -398,7 +398,7 @@ public class FigureGroup : MonoBehaviour {
 			el_figure.localScale = new Vector3 (1, 1, 1);
 
 
-            el_figure.GetComponent<SpriteRenderer>().sprite = MapCore.myAddress.GetSmallSpriteByColor(currentColorNode);
+            el_figure.GetComponent<SpriteRenderer>().sprite = MapCore.MapCore.myAddress.GetSmallSpriteByColor(currentColorNode);
 
             listInWorks.Add(el_figure);
             listInitPosInWorks.Add(el_figure.localPosition);
@@ -418,11 +418,11 @@ public class FigureGroup : MonoBehaviour {
         {
             if (_type == 1)
             {
-                listInWorks[i].GetComponent<SpriteRenderer>().sprite = MapCore.myAddress.GetSmallSpriteByColor(currentColorNode);
+                listInWorks[i].GetComponent<SpriteRenderer>().sprite = MapCore.MapCore.myAddress.GetSmallSpriteByColor(currentColorNode);
             }
             else
             {
-                listInWorks[i].GetComponent<SpriteRenderer>().sprite = MapCore.myAddress.GetSpriteByColor(currentColorNode);
+                listInWorks[i].GetComponent<SpriteRenderer>().sprite = MapCore.MapCore.myAddress.GetSpriteByColor(currentColorNode);
             }
             listInWorks[i].localPosition = new Vector3(listPosFigureElements[i].x * coof, listPosFigureElements[i].y * coof, 0);
             listInWorks[i].localScale = new Vector3(sc, sc, sc);
@@ -505,7 +505,7 @@ public class FigureGroup : MonoBehaviour {
         AnimInitFigure = true;
         if (GeneratorMap.GetInstance().count_figure_candidate == 0)
         {
-            MapCore.myAddress.GenerateFigureInGame();
+            MapCore.MapCore.myAddress.GenerateFigureInGame();
         }
 
     }

@@ -104,7 +104,9 @@ public class GameCore : MonoBehaviour {
 	public void RestartGame(){
 		StopGame();
 		
-		if (curLevel != null)
+		if (curTypeGame == TypeGame.Arcade)
+			StartArcadeGame();
+		else if (curLevel != null)
 			StartGame(curLevel);
 	}
 	
@@ -133,8 +135,8 @@ public class GameCore : MonoBehaviour {
 	}
 	
 	public void NextLevel(){
-		// Level ids stop before 125, so the last playable level is 124.
-		if (curIdLevel + 1 != 125){
+		// Level ids run 1 to 125, so level 125 has no next level.
+		if (curIdLevel + 1 <= 125){
 			StopGame();
 			StartGame(curIdLevel + 1);
 		}

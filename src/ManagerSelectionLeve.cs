@@ -29,10 +29,12 @@ public class ManagerSelectionLeve : MonoBehaviour {
 	void Update () {
         if (Input.GetKeyDown(KeyCode.A))
         {
+            ManagerDataLevel.myAddress.UpdateNextPage(-1);
             TurnPage(-1);
         }
         if (Input.GetKeyDown(KeyCode.D))
         {
+            ManagerDataLevel.myAddress.UpdateNextPage(1);
             TurnPage(1);
         }
     }
@@ -114,7 +116,7 @@ public class ManagerSelectionLeve : MonoBehaviour {
     /// Повернуть страницу с уровнями
     /// </summary>
     /// <param name="where">0 - остаться на месте, -1 вниз, 1 вверх</param>
-    public void TurnPage(int where)
+    public void TurnPage(int where = 1)
     {
         pagination = GetNextPagination(where);
         MoveObjPagination();

@@ -70,13 +70,13 @@ public class MenuCore : MonoBehaviour
 		// Update is called once per frame
 		void Update ()
 		{
-			// Back runs first, so Escape on the pack menu lands on MainMenu and the check below
-			// sees it; Quit needs a second press once already on MainMenu.
+			// The check runs before Back, so Escape on the pack menu lands on MainMenu and Quit
+			// needs a second press once already on MainMenu.
 			if (Input.GetKeyDown(KeyCode.Escape))
 			{
-                Back();
                 if (currentStateApp == ApplicationState.MainMenu)
                     Application.Quit();
+                Back();
             }       
         }
 
@@ -168,11 +168,12 @@ public class MenuCore : MonoBehaviour
 
             mc_AnimationManager.ShowSelectionLevel();
             mc_ManagerSelectionLeve.Show();
+            ManagerDataLevel.myAddress.UpdatePage();
 
             // The game is stopped before the field is cleared, so no running game logic touches a
             // field being emptied.
             GameCore.myAddress.StopGame();
-			MapCore.myAddress.ClearTheField();
+			MapCore.MapCore.myAddress.ClearTheField();
 			ManegerPlayingField.myAddress.SetDefault();
 
 			currentStateApp = ApplicationState.SelectionLevelGame;
@@ -213,7 +214,7 @@ public class MenuCore : MonoBehaviour
             mc_AnimationManager.ShowSelectionPack();
 
 			GameCore.myAddress.StopGame();
-			MapCore.myAddress.ClearTheField();
+			MapCore.MapCore.myAddress.ClearTheField();
 			
 			currentStateApp = ApplicationState.SelectionPackMenu;
 		}
@@ -368,7 +369,7 @@ public class MenuCore : MonoBehaviour
 			mc_AnimationManager.SetAlphaNodeMap(false);
 
             // The field size is restored because opening the shop reset it with SetDefault.
-            ManegerPlayingField.myAddress.SetSizeField(MapCore.currentMapSize);
+            ManegerPlayingField.myAddress.SetSizeField(MapCore.MapCore.currentMapSize);
 
             if (GeneratorMap.GetInstance().figure_group_left.isActive)
 				GeneratorMap.GetInstance().figure_group_left.anim.SetTrigger("Start");
@@ -424,8 +425,8 @@ public class MenuCore : MonoBehaviour
 		// закрывает панель завершения игры или уровня
 		private void CloseGameOver()
 		{
-            // Only level complete needs the progress reset and map alpha restored; both branches
-            // call HideGameOver(false).
+            // Only level complete needs the progress reset and map alpha restored; the else branch
+            // hides the game-over panel.
             if (mp_LevelComplete.activeSelf)
             {
                 // если отрыта панель завершения цровня
@@ -436,7 +437,7 @@ public class MenuCore : MonoBehaviour
             }
             else
             {
-                mc_AnimationManager.HideGameOver(false);
+                mc_AnimationManager.HideGameOver(true);
             }
         }
 		

@@ -44,6 +44,10 @@ public class console : MonoBehaviour {
 				consoleishidden = true;
 			}
 		}
+		if (consoleishidden && Input.GetKeyDown(KeyCode.Return)){
+			FunctionConsole(stringToEdit);
+			stringToEdit = string.Empty;
+		}
 	}
 	void OnGUI(){
 		GUI.skin = ConsoleSkin;
@@ -110,6 +114,8 @@ public class console : MonoBehaviour {
 		}
 
 		GUILayout.EndScrollView();
+		GUI.SetNextControlName("MyTextField");
+		stringToEdit = GUILayout.TextField(stringToEdit);
 		GUILayout.EndArea ();
 	}
 

@@ -1,0 +1,58 @@
+// Stand-in for the Unity engine: immediate-mode GUI, recorded as the lines drawn in the last OnGUI pass (GUI.drawn).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class GUISkin : Object { }
+
+    public static class GUI
+    {
+        public class Line { public string text; public Color color; }
+        public static readonly List<Line> drawn = new List<Line>();
+        public static string typed = "";
+        public static GUISkin skin;
+        public static int depth;
+        public static Color color = Color.white;
+        internal static string focused, nextName;
+
+        public static void Box(Rect position, string text) => Draw(text);
+        public static void FocusControl(string name) => focused = name;
+        public static void SetNextControlName(string name) => nextName = name;
+
+        internal static void Draw(string text)
+        {
+            drawn.Add(new Line { text = text, color = color });
+            nextName = null;
+        }
+
+        // Each OnGUI call starts with the default colour, skin and depth.
+        internal static void BeginCall() { color = Color.white; skin = null; depth = 0; }
+
+        internal static void ResetState()
+        {
+            drawn.Clear(); typed = ""; focused = nextName = null;
+            BeginCall();
+        }
+    }
+
+    public static class GUILayout
+    {
+        public static void BeginArea(Rect screenRect) { }
+        public static void EndArea() { }
+        public static Vector2 BeginScrollView(Vector2 scrollPosition) => scrollPosition;
+        public static void EndScrollView() { }
+        public static void Label(string text) => GUI.Draw(text);
+
+        // The focused field (named by SetNextControlName) takes what the host typed (GUI.typed).
+        public static string TextField(string text)
+        {
+            if (GUI.nextName != null && GUI.nextName == GUI.focused)
+            {
+                text += GUI.typed;
+                GUI.typed = "";
+            }
+            GUI.Draw(text);
+            return text;
+        }
+    }
+}
