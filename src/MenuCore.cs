@@ -518,8 +518,9 @@ public class MenuCore : MonoBehaviour
 		public void Button_RestartGame()
 		{
 			CloseGameOver();
-			GameCore.myAddress.RestartGame();
+			// before the restart, so an arcade restart's score header is not replaced by a level number
 			UpdateGameScoreGUI();
+			GameCore.myAddress.RestartGame();
 			currentStateApp = ApplicationState.Game;
 		}
 
