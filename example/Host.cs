@@ -279,7 +279,7 @@ public class Host
     {
         ButtonRotate r = scene.menu.buttonRotate;
         if (r.numberLabel.gameObject.activeSelf) return Digits(r.numberLabel);
-        return Name(r.button.image.sprite) == Name(scene.menu.buttonRotate.buttonPlusHigh) ? "+ (none left)" : "unlimited";
+        return Name(r.button.image.sprite) == Name(r.buttonPlusHigh) ? "+ (none left)" : "unlimited";
     }
 
     void PageLines(StringBuilder sb)

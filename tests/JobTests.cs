@@ -15,7 +15,7 @@ public class JobTests
     // ------------------------------------------------------------ helpers
 
     // A fresh scene (seed 1) whose PlayerPrefs start with the given keys, as a saved prefs file would.
-    static Host Boot(params (string key, object value)[] prefs)
+    internal static Host Boot(params (string key, object value)[] prefs)
     {
         string file = Path.Combine(Path.GetTempPath(), "JobTests.prefs");
         File.WriteAllLines(file, prefs.Select(p => p.key + "\t" + (p.value is int ? "int" : "string") + "\t" + p.value));
@@ -60,7 +60,7 @@ public class JobTests
         node.SetColor(MapCore.ColorNode.LIME);
     }
 
-    static void SetForm(FigureGroup g, Form form)
+    internal static void SetForm(FigureGroup g, Form form)
     {
         g.ClearForm();
         g.InitFigure(form);

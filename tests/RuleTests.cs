@@ -1,7 +1,6 @@
 // The rules, branches and error paths the jobs rest on, one group a test, through the example's scene.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,21 +11,10 @@ public class RuleTests
 {
     // ---------------------------------------------------------------- helpers
 
-    static Host Start(string prefs = null)
-    {
-        string file = null;
-        if (prefs != null)
-        {
-            file = Path.Combine(Path.GetTempPath(), "RuleTests.prefs");
-            File.WriteAllText(file, prefs.Replace(' ', '\t') + "\n");
-        }
-        return new Host(Scene.Build(1, file));
-    }
-
     // Starts level id of RegularPack through the menus (the level button on page 1, else GoToGame).
     static Host InLevel(int id, Host h = null)
     {
-        h = h ?? Start();
+        h = h ?? JobTests.Boot();
         h.Do("tap Play");
         h.Do("tap RegularPack");
         if (id == 1) h.Do("level 1");
@@ -40,8 +28,6 @@ public class RuleTests
         for (int id = 1; total > 0; id++, total -= 3)
             PlayerPrefs.SetInt(pack + id, Math.Min(3, total));
     }
-
-    static void Shape(FigureGroup g, Form f) { g.ClearForm(); g.InitFigure(f); }
 
     static void Busy(GeneratorMap gen, Func<int, int, bool> busy)
     {
@@ -88,8 +74,8 @@ public class RuleTests
     {
         Host h = InLevel(1);   // 8x8, empty
         Scene s = h.scene;
-        Shape(s.left, Form.LINE_3_HORISONTAL);
-        Shape(s.bottom, Form.LINE_3_VERTICAL);
+        JobTests.SetForm(s.left, Form.LINE_3_HORISONTAL);
+        JobTests.SetForm(s.bottom, Form.LINE_3_VERTICAL);
         s.generator.mapNodes[5, 5].isBusy = true;
         foreach (var (piece, x, y) in new[] { ("left", 0, 3), ("left", 7, 3), ("bottom", 3, 0), ("bottom", 3, 7), ("left", 4, 5) })
         {
@@ -114,7 +100,7 @@ public class RuleTests
         Scene s = h.scene;
         GeneratorMap gen = s.generator;
         var pieces = new[] { s.left, s.bottom, s.right };
-        foreach (FigureGroup g in pieces) Shape(g, Form.ANGLE_3_LEFT);
+        foreach (FigureGroup g in pieces) JobTests.SetForm(g, Form.ANGLE_3_LEFT);
         Assert.False(gen.VerifyIdentityToGameOver());
 
         foreach (FigureGroup g in pieces) g.isActive = false;
@@ -158,7 +144,7 @@ public class RuleTests
     [Fact]
     public void LevelLocks_AndPagesClosedUnderTheirStarThresholds()
     {
-        Host h = Start();
+        Host h = JobTests.Boot();
         Scene s = h.scene;
         PackStars(149);
         PlayerPrefs.SetInt("RegularPack3", 0);   // level 4 locked: level 3 has no star
@@ -203,7 +189,7 @@ public class RuleTests
     [InlineData(125, 375, 125)]  // the last level has no next
     public void NextLevel_RefusedWithoutAStarOrBelowThePackThreshold(int level, int packStars, int after)
     {
-        Host h = Start();
+        Host h = JobTests.Boot();
         PackStars(packStars);
         InLevel(level, h);
         h.Do("tap Right");
@@ -220,7 +206,7 @@ public class RuleTests
     [InlineData(0, 0, null)]     // the shop opens instead
     public void Rotate_CountsDownAndSaves_UnlimitedAt9999_ShopAtZero(int before, int after, string shown)
     {
-        Host h = InLevel(1, Start("Rotations int " + before));
+        Host h = InLevel(1, JobTests.Boot(("Rotations", before)));
         var next = new[] { h.scene.left, h.scene.bottom, h.scene.right }.Select(g => g.nextRotateForm).ToArray();
         string screen = h.Do("tap Rotate");
         Assert.Equal(after, h.scene.gameCore.rotation);
@@ -244,7 +230,7 @@ public class RuleTests
     [InlineData(true, new[] { 0, 0, 0, 0, 0, 0, 0 })]
     public void Interstitial_OnTheThirdEndThenEverySecond_NoneAfterRemoveAds(bool removeAds, int[] expected)
     {
-        Host h = Start();
+        Host h = JobTests.Boot();
         if (removeAds)
         {
             h.Do("tap Shop");
@@ -293,7 +279,7 @@ public class RuleTests
     [InlineData(false, 0)]
     public void PromotedGameBonus_PaidOnceWhenInstalled_KeyResetEitherWay(bool install, int rotations)
     {
-        Host h = Start();
+        Host h = JobTests.Boot();
         h.Do("tap Shop");
         h.Do("tap Bonus");
         string pkg = PlayerPrefs.GetString("bonusInstalledGame", "no");
@@ -322,7 +308,7 @@ public class RuleTests
     [InlineData(false, "tap Play;tap RegularPack;level 1;tap GameShop", "state: Game | panels: Play | header: level 1", 8)]
     public void Back_FromEachState(bool arcadeOpen, string commands, string expected, int field)
     {
-        Host h = Start();
+        Host h = JobTests.Boot();
         if (arcadeOpen) { PackStars(375); PackStars(27, "ManiaPack"); }
         foreach (string c in commands.Split(';')) h.Do(c);
         string screen = h.Do("tap Back");
@@ -345,7 +331,7 @@ public class RuleTests
     [Fact]
     public void Console_ClsClears_CommandsRunWithTheirArgument_ErrorsOtherwise()
     {
-        Host h = Start();
+        Host h = JobTests.Boot();
         int number = 0, pinged = 0;
         string said = null;
         h.scene.console.UFunction.Add(new UFList("add", (int n) => number += n, true));
@@ -377,7 +363,7 @@ public class RuleTests
     [Fact]
     public void NumberLabel_GrowsAndShrinksDigitByDigit_RefusesNegatives()
     {
-        Host h = Start();
+        Host h = JobTests.Boot();
         NumberLabel label = h.scene.menu.LabelHeader.Number_BestScore;
         string Drawn()
         {
