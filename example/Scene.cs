@@ -429,6 +429,7 @@ public class Scene
             buttonPlusHigh = S("RotatePlus"), buttonPlusPressed = S("RotatePlusPressed")
         };
         rotate.GetComponent<Image>().sprite = menu.buttonRotate.buttonNormHigh;
+        rotate.GetComponent<ButtonSize>().PlaySound = false;   // Button_RotateFigure plays the click itself
 
         // the end panels
         GameObject mpComplete = menu.mp_LevelComplete = Panel("LevelComplete", canvas, false, true);

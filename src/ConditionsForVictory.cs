@@ -5,6 +5,7 @@ public class ConditionsForVictory {
 	Level level;
 	int score;
 	int countSmashed;
+	bool won;
 
 	public ConditionsForVictory(Level level){
 		this.level = level;
@@ -36,8 +37,12 @@ public class ConditionsForVictory {
 		countSmashed++;
 	}
 
-	// Victory needs all three stars and every frozen block of the level smashed.
+	// Victory needs all three stars and every frozen block of the level smashed; it is answered
+	// true once, so a win is reported once however many checks one move makes.
 	public bool Victory(){
-		return counStar == 3 && countSmashed >= level.listFrozenBlocks.Count;
+		if (won)
+			return false;
+		won = counStar == 3 && countSmashed >= level.listFrozenBlocks.Count;
+		return won;
 	}
 }

@@ -52,10 +52,14 @@ public class ManagerDataLevel : MonoBehaviour {
 		return list;
 	}
 
-	// заполняет страницу перед экраном
+	// заполняет страницу перед экраном и закрывает её, если не хватает звёзд
 	public void UpdatePage(){
 		ManagerSelectionLeve msl = MenuCore.myAddress.GetComponent<ManagerSelectionLeve>();
-		FillPage(msl.GetListButtonCurPege(), msl.GetCurPagination());
+		int page = msl.GetCurPagination();
+		int countStar = CountStarManager.GetTotalNumberAtPackStart(GetCurrentNameLPack());
+		FillPage(msl.GetListButtonCurPege(), page);
+		msl.pageCenter.closedPanel.SetActive(countStar < mustStarPage[page]);
+		msl.pageCenter.closedPanelText.text = countStar + "/" + mustStarPage[page];
 	}
 
 	// заполняет страницу за экраном и закрывает её, если не хватает звёзд

@@ -137,6 +137,18 @@ public class RuleTests
         Assert.StartsWith("stars: * * * | progress 1.00", Line(h.Do("screen"), "stars:"));
         Assert.Contains("end panel: TitleLevelComplete * * *", h.Do("screen"));
         Assert.Equal(3, PlayerPrefs.GetInt("RegularPack1"));
+
+        // a winning move that also clears a line is one end of a game (the second): one sound, no interstitial yet
+        h.Do("tap Restart");
+        h.scene.gameCore.ScoreToAdd(38);
+        for (int x = 3; x < 8; x++) h.scene.generator.mapNodes[x, 0].isBusy = true;
+        JobTests.SetForm(h.scene.left, Form.LINE_3_HORISONTAL);
+        int sounds = h.scene.audio.played.Count;
+        string won = h.Do("drag left 1 0");
+        Assert.Equal(38 + 3 + 8, h.scene.gameCore.score);
+        Assert.Single(h.scene.audio.played.Skip(sounds), c => c.name == "GameOver");
+        Assert.DoesNotContain("interstitials", won);
+        Assert.Contains("interstitials 1", h.Do("key X"));   // the third end
     }
 
     // ---------------------------------------------------------------- 5. locks and pages
@@ -173,6 +185,13 @@ public class RuleTests
         PackStars(300);
         Page("tap Left");
         Assert.Equal("open", Page("tap Right"));
+
+        // the page in front, on opening a pack, shows that pack's closed panel
+        PackStars(31, "ManiaPack");
+        h.Do("tap Back");
+        Assert.Equal("31/300", Page("tap ManiaPack"));   // page 5 kept
+        h.Do("tap Back");
+        Assert.Equal("open", Page("tap RegularPack"));
     }
 
     // ---------------------------------------------------------------- 6. next level
