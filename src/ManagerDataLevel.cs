@@ -57,7 +57,7 @@ public class ManagerDataLevel : MonoBehaviour {
 		ManagerSelectionLeve msl = MenuCore.myAddress.GetComponent<ManagerSelectionLeve>();
 		int page = msl.GetCurPagination();
 		int countStar = CountStarManager.GetTotalNumberAtPackStart(GetCurrentNameLPack());
-		FillPage(msl.GetListButtonCurPege(), page);
+		FillPage(msl.GetListButtonCurPege(), page, countStar);
 		msl.pageCenter.closedPanel.SetActive(countStar < mustStarPage[page]);
 		msl.pageCenter.closedPanelText.text = countStar + "/" + mustStarPage[page];
 	}
@@ -67,15 +67,15 @@ public class ManagerDataLevel : MonoBehaviour {
 		ManagerSelectionLeve msl = MenuCore.myAddress.GetComponent<ManagerSelectionLeve>();
 		int page = msl.GetNextPagination(where);
 		int countStar = CountStarManager.GetTotalNumberAtPackStart(GetCurrentNameLPack());
-		FillPage(msl.GetListButtonNextPege(), page);
+		FillPage(msl.GetListButtonNextPege(), page, countStar);
 		msl.WhetherNextPageIsClosed(countStar < mustStarPage[page], countStar, mustStarPage[page]);
 	}
 
-	// Page p holds levels p*25+1 .. p*25+25; a level is locked on a closed page or while the
-	// level before it has no star.
-	void FillPage(List<ButtonSelectionLeve> listButton, int page){
+	// Page p holds levels p*25+1 .. p*25+25; a level is locked on a closed page (under its stars
+	// of the pack, countStar) or while the level before it has no star.
+	void FillPage(List<ButtonSelectionLeve> listButton, int page, int countStar){
 		string pack = GetCurrentNameLPack();
-		bool closed = CountStarManager.GetTotalNumberAtPackStart(pack) < mustStarPage[page];
+		bool closed = countStar < mustStarPage[page];
 		for (int i = 0; i < listButton.Count; i++){
 			int id = page * 25 + i + 1;
 			bool lockLevel = closed || (id > 1 && CountStarManager.GetCountStart(pack, id - 1) == 0);
