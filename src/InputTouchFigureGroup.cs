@@ -47,9 +47,10 @@ public class InputTouchFigureGroup : MonoBehaviour {
 						idTouch = i;				
 						countTouch = Input.touchCount;
 						isMouseDown = true;
-						GetPos();
 						figure.OnInputDown();
 						curFigere = figure;
+						// Read after curFigere is set, so a touch that ends in this frame releases this figure.
+						GetPos();
 					}	
 				}		
 			}
@@ -80,10 +81,10 @@ public class InputTouchFigureGroup : MonoBehaviour {
 				foreach(FigureGroup figure in listFigereGroup){
 					if (hit.transform.name == figure.gameObject.name){
 						isMouseDown = true;
-						// Called once here so pos is set before the figure's OnInputDown runs.
-						GetPosMouse();
 						figure.OnInputDown();
 						curFigere = figure;
+						// Sets pos, after curFigere, so a release in this frame lets go of this figure.
+						GetPosMouse();
 					}	
 				}		
 			}

@@ -65,7 +65,7 @@ public class ManegerPlayingField : MonoBehaviour {
         offsetField.y = offset.y * 100;
         offsetField.x *= -1; offsetField.y *= -1;
 
-        if (sizeField != rectTr_PlayingField.sizeDelta.x)
+        if (sizeField != rectTr_PlayingField.sizeDelta.x || offsetField != rectTr_PlayingField.anchoredPosition)
         {
             StartCoroutine(SetSizeOffset());
         }

@@ -577,6 +577,7 @@ public class MenuCore : MonoBehaviour
 
                 // The label is turned on only if hidden, to avoid needless SetActive calls.
                 buttonRotate.numberLabel.SetNumber(GameCore.myAddress.rotation);
+                buttonRotate.ReplaceSprite(false);
             }
 			else if(count == 9999)
 			{

@@ -30,6 +30,10 @@ public class console : MonoBehaviour {
 		Application.logMessageReceived += Application_logMessageReceived;
 	}
 
+	void OnDestroy(){
+		Application.logMessageReceived -= Application_logMessageReceived;
+	}
+
 	public void Application_logMessageReceived (string condition, string stackTrace, LogType type) {
 		print(1);
 		this.HandleLog(condition, stackTrace, type);
@@ -106,7 +110,7 @@ public class console : MonoBehaviour {
 	}
 
 	void ShowConsole(){
-		GUILayout.BeginArea (new Rect (0,0,0,0));
+		GUILayout.BeginArea (new Rect (0,0,Screen.width,Screen.height/2+25.5f));
 		scroll = GUILayout.BeginScrollView(scroll);
 		foreach (var item in output){
 			GUI.color = item.color;

@@ -150,6 +150,15 @@ public class JobTests
         Host h = Boot();
         Scene s = h.scene;
         Open(h, "RegularPack", 1);
+        // a click (pressed and released in one frame) lets go of the piece it pressed
+        Input.mousePosition = s.camera.WorldToScreenPoint(s.left.transform.position);
+        Input.SetMouseButton(0, true);
+        Input.SetMouseButton(0, false);
+        Engine.Frame();
+        Input.mousePosition = Vector3.zero;
+        Engine.Run(1);
+        Assert.Equal(s.slots[s.left], s.left.transform.position);
+
         var cells = s.left.listPosFigureElements.ToList();
         var (x, y) = Fit(s, s.left);
         string screen = h.Do($"drag left {x} {y}");

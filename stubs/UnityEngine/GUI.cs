@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: immediate-mode GUI, recorded as the lines drawn in the last OnGUI pass (GUI.drawn).
+// Stand-in for the Unity engine: immediate-mode GUI, recorded as the lines drawn in the last OnGUI pass (GUI.drawn) outside empty areas.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -21,7 +21,7 @@ namespace UnityEngine
 
         internal static void Draw(string text)
         {
-            drawn.Add(new Line { text = text, color = color });
+            if (!GUILayout.emptyAreas.Contains(true)) drawn.Add(new Line { text = text, color = color });
             nextName = null;
         }
 
@@ -30,15 +30,17 @@ namespace UnityEngine
 
         internal static void ResetState()
         {
-            drawn.Clear(); typed = ""; focused = nextName = null;
+            drawn.Clear(); typed = ""; focused = nextName = null; GUILayout.emptyAreas.Clear();
             BeginCall();
         }
     }
 
     public static class GUILayout
     {
-        public static void BeginArea(Rect screenRect) { }
-        public static void EndArea() { }
+        // Areas nest; what is drawn inside one of no width or height doesn't show.
+        internal static readonly Stack<bool> emptyAreas = new Stack<bool>();
+        public static void BeginArea(Rect screenRect) => emptyAreas.Push(screenRect.width <= 0 || screenRect.height <= 0);
+        public static void EndArea() => emptyAreas.Pop();
         public static Vector2 BeginScrollView(Vector2 scrollPosition) => scrollPosition;
         public static void EndScrollView() { }
         public static void Label(string text) => GUI.Draw(text);
