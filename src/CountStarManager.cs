@@ -5,24 +5,24 @@ using UnityEngine;
 /// </summary>
 public static class CountStarManager {
 
-	public static int GetCountStart(string pack, int id){
+	public static int GetCountStar(string pack, int id){
 		return PlayerPrefs.GetInt(pack + id, 0);
 	}
 
-	public static void SetCountStart(string pack, int id, int countStar){
+	public static void SetCountStar(string pack, int id, int countStar){
 		PlayerPrefs.SetInt(pack + id, countStar);
 	}
 
 	// сумма звёзд 125 уровней пакета
-	public static int GetTotalNumberAtPackStart(string pack){
+	public static int GetTotalNumberAtPackStar(string pack){
 		int sum = 0;
 		for (int id = 1; id <= 125; id++)
-			sum += GetCountStart(pack, id);
+			sum += GetCountStar(pack, id);
 		return sum;
 	}
 
 	// сумма звёзд обоих пакетов
-	public static int GetTotalNumberAtPackStart(){
-		return GetTotalNumberAtPackStart("RegularPack") + GetTotalNumberAtPackStart("ManiaPack");
+	public static int GetTotalNumberAtPackStar(){
+		return GetTotalNumberAtPackStar("RegularPack") + GetTotalNumberAtPackStar("ManiaPack");
 	}
 }

@@ -143,20 +143,20 @@ public class GameCore : MonoBehaviour {
 	}
 	
 	// Bool проверка следующего уровня, заблокирован или нет
-	public bool IsNotBlockedNextLevel(){
+	public bool IsBlockedNextLevel(){
 		// Stars already earned on the current level; 0 means it has not been passed yet.
-		int countStarCurLevel = CountStarManager.GetCountStart(ManagerDataLevel.myAddress.GetCurrentNameLPack(),curIdLevel);
+		int countStarCurLevel = CountStarManager.GetCountStar(ManagerDataLevel.myAddress.GetCurrentNameLPack(),curIdLevel);
 		// Следующий level будет доступен, если curLevel уже пройден
 		if (countStarCurLevel == 0)
 			return true;
 		
-		int sumCountStart = CountStarManager.GetTotalNumberAtPackStart(ManagerDataLevel.myAddress.GetCurrentNameLPack());
+		int sumCountStar = CountStarManager.GetTotalNumberAtPackStar(ManagerDataLevel.myAddress.GetCurrentNameLPack());
 		// Заблокирован, если нет достаточного кол-ва звезд
-		if (sumCountStart < 150 && curIdLevel == 50)
+		if (sumCountStar < 150 && curIdLevel == 50)
 			return true;
-		if (sumCountStart < 225 && curIdLevel == 75)
+		if (sumCountStar < 225 && curIdLevel == 75)
 			return true;
-		if (sumCountStart < 300 && curIdLevel == 100)
+		if (sumCountStar < 300 && curIdLevel == 100)
 			return true;
 		
 		return false;

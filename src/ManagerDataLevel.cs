@@ -56,7 +56,7 @@ public class ManagerDataLevel : MonoBehaviour {
 	public void UpdatePage(){
 		ManagerSelectionLeve msl = MenuCore.myAddress.GetComponent<ManagerSelectionLeve>();
 		int page = msl.GetCurPagination();
-		int countStar = CountStarManager.GetTotalNumberAtPackStart(GetCurrentNameLPack());
+		int countStar = CountStarManager.GetTotalNumberAtPackStar(GetCurrentNameLPack());
 		FillPage(msl.GetListButtonCurPege(), page, countStar);
 		msl.pageCenter.closedPanel.SetActive(countStar < mustStarPage[page]);
 		msl.pageCenter.closedPanelText.text = countStar + "/" + mustStarPage[page];
@@ -66,7 +66,7 @@ public class ManagerDataLevel : MonoBehaviour {
 	public void UpdateNextPage(int where = 1){
 		ManagerSelectionLeve msl = MenuCore.myAddress.GetComponent<ManagerSelectionLeve>();
 		int page = msl.GetNextPagination(where);
-		int countStar = CountStarManager.GetTotalNumberAtPackStart(GetCurrentNameLPack());
+		int countStar = CountStarManager.GetTotalNumberAtPackStar(GetCurrentNameLPack());
 		FillPage(msl.GetListButtonNextPege(), page, countStar);
 		msl.WhetherNextPageIsClosed(countStar < mustStarPage[page], countStar, mustStarPage[page]);
 	}
@@ -78,15 +78,15 @@ public class ManagerDataLevel : MonoBehaviour {
 		bool closed = countStar < mustStarPage[page];
 		for (int i = 0; i < listButton.Count; i++){
 			int id = page * 25 + i + 1;
-			bool lockLevel = closed || (id > 1 && CountStarManager.GetCountStart(pack, id - 1) == 0);
-			listButton[i].SetData(id, CountStarManager.GetCountStart(pack, id), lockLevel);
+			bool lockLevel = closed || (id > 1 && CountStarManager.GetCountStar(pack, id - 1) == 0);
+			listButton[i].SetData(id, CountStarManager.GetCountStar(pack, id), lockLevel);
 		}
 	}
 
 	// сохраняет звёзды уровня, если их больше сохранённых
 	public void UpdateDataLevel(int id, int countStar){
 		string pack = GetCurrentNameLPack();
-		if (countStar > CountStarManager.GetCountStart(pack, id))
-			CountStarManager.SetCountStart(pack, id, countStar);
+		if (countStar > CountStarManager.GetCountStar(pack, id))
+			CountStarManager.SetCountStar(pack, id, countStar);
 	}
 }

@@ -104,12 +104,12 @@ public class ManagerSelectionLeve : MonoBehaviour {
     /// мы не сразу попадам на доступный нам уровень, следующую страницу мы закрываем\открываем 
     /// </summary>
     /// <param name="Closed">Закрыть или открыть</param>
-    /// <param name="countStart">Текущие занятые очки :3</param>
-    /// <param name="mustCountStart">Необходимое кол-во очков</param>
-    public void WhetherNextPageIsClosed (bool Closed = false, int countStart = 0, int mustCountStart = 150)
+    /// <param name="countStar">Текущие занятые очки :3</param>
+    /// <param name="mustCountStar">Необходимое кол-во очков</param>
+    public void WhetherNextPageIsClosed (bool Closed = false, int countStar = 0, int mustCountStar = 150)
     {
         pageBehindScreen.closedPanel.SetActive(Closed);
-        pageBehindScreen.closedPanelText.text = countStart.ToString() + "/" + mustCountStart.ToString();
+        pageBehindScreen.closedPanelText.text = countStar.ToString() + "/" + mustCountStar.ToString();
     }
 
     /// <summary>

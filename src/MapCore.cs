@@ -46,7 +46,7 @@ namespace MapCore {
 			GeneratorMap.GetInstance().CreateMap(level.mapSize, level.listWalls, level.listFrozenBlocks);
 
 			// Stars earned on this level before
-			int countStar = CountStarManager.GetCountStart(ManagerDataLevel.myAddress.GetCurrentNameLPack(), GameCore.myAddress.currentIdLevel);
+			int countStar = CountStarManager.GetCountStar(ManagerDataLevel.myAddress.GetCurrentNameLPack(), GameCore.myAddress.currentIdLevel);
 			MenuCore.myAddress.SettDffProgressLevel(countStar);
 		}
 

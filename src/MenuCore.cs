@@ -102,13 +102,13 @@ public class MenuCore : MonoBehaviour
 			LabelHeader.SetBestScore(SaveLoadManager.GetBestScore());
 			// Each pack reports stars out of 150 in SelectionPackStar, and arcade unlocks at a
 			// combined 400.
-			StarSelectionPack.SetStar(CountStarManager.GetTotalNumberAtPackStart("RegularPack"),CountStarManager.GetTotalNumberAtPackStart("ManiaPack"));
+			StarSelectionPack.SetStar(CountStarManager.GetTotalNumberAtPackStar("RegularPack"),CountStarManager.GetTotalNumberAtPackStar("ManiaPack"));
 			// The call with no pack name is compared to the same 400 threshold used by
 			// GoToArcadeGame and SelectionPackStar; change all three together.
-			if(CountStarManager.GetTotalNumberAtPackStart() >= 400)
+			if(CountStarManager.GetTotalNumberAtPackStar() >= 400)
 				ButtonArcadeLock.SetActive(false);
 			
-			LabelHeader.SetTotalNumberStars( CountStarManager.GetTotalNumberAtPackStart() );
+			LabelHeader.SetTotalNumberStars( CountStarManager.GetTotalNumberAtPackStar() );
 			currentStateApp = ApplicationState.SelectionPackMenu;
 		}
 
@@ -122,7 +122,7 @@ public class MenuCore : MonoBehaviour
             ManagerDataLevel.myAddress.SetLevelPack(idLevelPak);
 			string curNameLPack = ManagerDataLevel.myAddress.GetCurrentNameLPack();
 			LabelHeader.SetNamePack(curNameLPack);
-			LabelHeader.SetTotalNumberStars( CountStarManager.GetTotalNumberAtPackStart(curNameLPack) );
+			LabelHeader.SetTotalNumberStars( CountStarManager.GetTotalNumberAtPackStar(curNameLPack) );
 
             mc_AnimationManager.ShowSelectionLevel();
             mp_SelectionLeve.SetActive(true);        
@@ -164,7 +164,7 @@ public class MenuCore : MonoBehaviour
 
 			string curNameLPack = ManagerDataLevel.myAddress.GetCurrentNameLPack();
 			LabelHeader.SetNamePack(curNameLPack);
-			LabelHeader.SetTotalNumberStars( CountStarManager.GetTotalNumberAtPackStart(curNameLPack) );
+			LabelHeader.SetTotalNumberStars( CountStarManager.GetTotalNumberAtPackStar(curNameLPack) );
 
             mc_AnimationManager.ShowSelectionLevel();
             mc_ManagerSelectionLeve.Show();
@@ -183,7 +183,7 @@ public class MenuCore : MonoBehaviour
 		public void GoToArcadeGame()
 		{
 			// если пройдены все уровни
-			if(CountStarManager.GetTotalNumberAtPackStart() >= 400)
+			if(CountStarManager.GetTotalNumberAtPackStar() >= 400)
 			{
                 mc_AnimationManager.HideSelectionPack();
                 mc_AnimationManager.HideMoreGame();
@@ -485,7 +485,7 @@ public class MenuCore : MonoBehaviour
 			else if(currentStateApp == ApplicationState.Game)
 			{					
 				// эта кнпка не для бесконечных луевней
-				if(GameCore.myAddress.IsNotBlockedNextLevel())				
+				if(GameCore.myAddress.IsBlockedNextLevel())				
 					return;
 				
 				GameCore.myAddress.NextLevel();
@@ -496,7 +496,7 @@ public class MenuCore : MonoBehaviour
 		public void Button_NextLevel()
 		{
 			// эта кнпка не для бесконечных луevней
-			if(GameCore.myAddress.IsNotBlockedNextLevel())				
+			if(GameCore.myAddress.IsBlockedNextLevel())				
 				return;
 			
 			GameCore.myAddress.NextLevel();

@@ -25,14 +25,14 @@ public class UFList {
 		this.ArgumentEnabled = ArgEnabl;
 	}
 
-	public bool Remove(string Text) {
+	public bool HasName(string Text) {
 		if(TextAction == Text){
 			return true;
 		}
 		return false;
 	}
 
-	public bool RemoveArgumentEnabled() {
+	public bool IsArgumentEnabled() {
 		return this.ArgumentEnabled;
 	}
 

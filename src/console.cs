@@ -97,7 +97,7 @@ public class console : MonoBehaviour {
 		}
 
 		foreach (var item in UFunction) {
-			if(item.Remove(F[0])) {
+			if(item.HasName(F[0])) {
 				if(item.StartMethod(F[1])) {
 					output.Add(new TextConsol(text,TextConsol.Type.doing));
 				} else {
