@@ -3,12 +3,12 @@ using UnityEngine;
 public class EffectsScore : MonoBehaviour {
  public GameObject Effects;
  public Animator animator;
- public static EffectsScore myAdres;
+ public static EffectsScore myAddress;
 
 
  void Awake(){
-   // The last instance to run Awake becomes the shared myAdres.
-   myAdres=this;
+   // The last instance to run Awake becomes the shared myAddress.
+   myAddress=this;
  }
 
  public void ScoreUpdate(bool UpdateBestScore=false){

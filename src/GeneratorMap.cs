@@ -111,7 +111,7 @@ public class GeneratorMap : MonoBehaviour {
 		}
 		// one point a cell
 		GameCore.myAddress.ScoreToAdd(listClear.Count);
-		EffectsScore.myAdres.ScoreUpdate();
+		EffectsScore.myAddress.ScoreUpdate();
 		if (isLevel){
 			foreach (NodeElement node in listClear)
 				GameCore.myAddress.NodeEffect(node.transform.position);

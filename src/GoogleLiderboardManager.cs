@@ -6,16 +6,16 @@ public class GoogleLiderboardManager : MonoBehaviour {
     private const string LEADERBOARD_ID = "LEADERBOARD_ID_PLACEHOLDER";
 
     private bool isConnect = false;
-    public static GoogleLiderboardManager inctanse;
+    public static GoogleLiderboardManager instance;
     private int score = 100;
     public static GoogleLiderboardManager GetInstance()
     {
-        return inctanse;
+        return instance;
     }
 
     void Awake()
     {
-        inctanse = this;
+        instance = this;
         GooglePlayConnection.ActionPlayerConnected += OnPlayerConnected;
         GooglePlayConnection.ActionConnectionResultReceived += ActionConnectionResultReceived;
         GooglePlayManager.ActionScoreSubmited += OnScoreSubmited;
