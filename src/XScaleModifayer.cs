@@ -30,17 +30,17 @@ public class XScaleModifayer : MonoBehaviour {
     /// </summary>
     public void Calculate()
     {
-        Rect r2 = PreviewScreenUtil.getObjectBounds(gameObject);
+        Rect bounds = PreviewScreenUtil.getObjectBounds(gameObject);
 
         float newSize = (Screen.width / 100f) * XMaxSize;
 
         // With scaleDownOnly, narrower objects are never enlarged.
-        if (r2.width < newSize && scaleDownOnly)
+        if (bounds.width < newSize && scaleDownOnly)
         {
             return;
         }
 
-        float scaleFactor = newSize / r2.width;
+        float scaleFactor = newSize / bounds.width;
 
         transform.localScale = transform.localScale * scaleFactor;
         

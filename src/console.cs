@@ -77,28 +77,28 @@ public class console : MonoBehaviour {
 			return;
 		}
 		string[] arrText = text.Split(' ');
-		List<string> F = new List<string>();
+		List<string> words = new List<string>();
 		// Splitting on single spaces leaves empty entries wherever spaces repeat; dropping them
 		// lets "give  5" count as two words.
 		for (int i = 0; i < arrText.Length; i++) {
 			if (arrText[i] != string.Empty) {
-				F.Add(arrText[i]);
+				words.Add(arrText[i]);
 			}
 		}
-		if (F.Count > 2) {
+		if (words.Count > 2) {
 			output.Add(new TextConsol("Error: " + text,TextConsol.Type.Error));
 			return;
-		} else if (F.Count == 1) {
+		} else if (words.Count == 1) {
 			// A missing argument becomes empty, which string commands accept even when arguments
 			// are disabled.
-			F.Add(string.Empty);
-		} else if (F.Count == 0) {
+			words.Add(string.Empty);
+		} else if (words.Count == 0) {
 			return;
 		}
 
 		foreach (var item in UFunction) {
-			if(item.HasName(F[0])) {
-				if(item.StartMethod(F[1])) {
+			if(item.HasName(words[0])) {
+				if(item.StartMethod(words[1])) {
 					output.Add(new TextConsol(text,TextConsol.Type.doing));
 				} else {
 					output.Add(new TextConsol("Error: " + text,TextConsol.Type.Error));
