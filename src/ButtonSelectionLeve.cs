@@ -67,13 +67,13 @@ public class ButtonSelectionLeve : MonoBehaviour, IPointerUpHandler, IPointerDow
         // очищам от прошлых звезд
         foreach (Image img in ListImageStar)
         {
-            img.sprite = (MenuCore.myAddress.dataButtonSelectionLeve.StarEmpty);
+            img.sprite = MenuCore.myAddress.dataButtonSelectionLeve.StarEmpty;
         }
 
         // заполняем новыми
         for (int i = 0; i < counStar; i++)
         {
-            ListImageStar[i].sprite = (MenuCore.myAddress.dataButtonSelectionLeve.StarCompleted);
+            ListImageStar[i].sprite = MenuCore.myAddress.dataButtonSelectionLeve.StarCompleted;
         }
     }
 

@@ -209,7 +209,7 @@ public class GameCore : MonoBehaviour {
 	// Ресвет частиц
 	public void NodeEffect(Vector3 posNode){
 		Instantiate(effect_1, posNode, effect_1.transform.rotation);
-		GameObject go = Instantiate(effect_2, posNode, effect_2.transform.rotation) as GameObject;
+		GameObject go = Instantiate(effect_2, posNode, effect_2.transform.rotation);
 		go.GetComponent<EnergyUp>().EnergyUpEffect(ProgressBar);
 	}
 	

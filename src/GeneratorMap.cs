@@ -36,7 +36,7 @@ public class GeneratorMap : MonoBehaviour {
 		for (int x = 0; x < size; x++){
 			for (int y = 0; y < size; y++){
 				Vector3 pos = transform.position + new Vector3(offset.x + x * cellSize, offset.y + y * cellSize, 0);
-				GameObject go = Instantiate(nodePrefab, pos, Quaternion.identity) as GameObject;
+				GameObject go = Instantiate(nodePrefab, pos, Quaternion.identity);
 				go.transform.SetParent(transform);
 				go.name = "Node " + x + " " + y;
 

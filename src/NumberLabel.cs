@@ -50,9 +50,7 @@ public class NumberLabel : MonoBehaviour
 
         // For example 205 gives three characters; the label grows to three images showing 2, 0 and
         // 5.
-        char[] Ch_arrayNumber = n.ToString().ToCharArray();                
-
-        SetLabel(Ch_arrayNumber);                                          
+        SetLabel(n.ToString().ToCharArray());
     }
 
     private void SetLabel(char[] arChNumber)
@@ -84,7 +82,7 @@ public class NumberLabel : MonoBehaviour
         {
             // New digits are cloned from the first image; localScale is reset because SetParent
             // can change it.
-            GameObject buf = (GameObject)Instantiate(listImage[0].gameObject);
+            GameObject buf = Instantiate(listImage[0].gameObject);
             buf.transform.SetParent(transform);
             buf.transform.localScale = Vector3.one;
             // добавляем обьеь в список
