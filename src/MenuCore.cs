@@ -495,7 +495,7 @@ public class MenuCore : MonoBehaviour
 
 		public void Button_NextLevel()
 		{
-			// эта кнпка не для бесконечных луevней
+			// эта кнпка не для бесконечных уровней
 			if(GameCore.myAddress.IsBlockedNextLevel())				
 				return;
 			
